@@ -566,7 +566,8 @@ namespace MetaEditor
 
                     else if (control.GetType() == typeof(Controls.Reflexive) && ((Controls.Reflexive)control).ReturnName() == field.Name)
                     {
-                        field.SetValue(tag, ((Controls.Reflexive)control).ReturnValue());
+                        // The placeholder of an empty list holds no list, so the tag keeps its own.
+                        field.SetValue(tag, ((Controls.Reflexive)control).ReturnValue() ?? field.GetValue(tag));
                     }
                 }
             }

@@ -17,6 +17,7 @@ namespace MetaEditor.Controls
 		private Label label1;
 		private Panel panel2;
 		private DevComponents.DotNetBar.ButtonX btnExpandContract;
+		private DevComponents.DotNetBar.ButtonX btnAdd;
 		private DevComponents.DotNetBar.Controls.ComboBoxEx cmbChunkSelect;
 
 		public IList list;
@@ -34,6 +35,7 @@ namespace MetaEditor.Controls
 		{
 			panel1 = new Panel ();
 			btnExpandContract = new DevComponents.DotNetBar.ButtonX ();
+			btnAdd = new DevComponents.DotNetBar.ButtonX ();
 			cmbChunkSelect = new DevComponents.DotNetBar.Controls.ComboBoxEx ();
 			label1 = new Label ();
 			panel2 = new Panel ();
@@ -41,6 +43,7 @@ namespace MetaEditor.Controls
 			SuspendLayout ();
 
 			panel1.Controls.Add (btnExpandContract);
+			panel1.Controls.Add (btnAdd);
 			panel1.Controls.Add (cmbChunkSelect);
 			panel1.Controls.Add (label1);
 			panel1.Dock = DockStyle.Top;
@@ -57,13 +60,21 @@ namespace MetaEditor.Controls
 			btnExpandContract.Text = "+";
 			btnExpandContract.Click += new EventHandler (btnExpandContract_Click_1);
 
+			btnAdd.AccessibleRole = AccessibleRole.PushButton;
+			btnAdd.Location = new System.Drawing.Point (41, 6);
+			btnAdd.Name = "btnAdd";
+			btnAdd.Size = new System.Drawing.Size (40, 23);
+			btnAdd.TabIndex = 4;
+			btnAdd.Text = "Add";
+			btnAdd.Click += new EventHandler (btnAdd_Click);
+
 			cmbChunkSelect.DisplayMember = "Text";
 			cmbChunkSelect.DrawMode = DrawMode.OwnerDrawFixed;
 			cmbChunkSelect.DropDownStyle = ComboBoxStyle.DropDownList;
 			cmbChunkSelect.FormattingEnabled = true;
-			cmbChunkSelect.Location = new System.Drawing.Point (41, 8);
+			cmbChunkSelect.Location = new System.Drawing.Point (87, 8);
 			cmbChunkSelect.Name = "cmbChunkSelect";
-			cmbChunkSelect.Size = new System.Drawing.Size (242, 21);
+			cmbChunkSelect.Size = new System.Drawing.Size (196, 21);
 			cmbChunkSelect.TabIndex = 2;
 			cmbChunkSelect.SelectedIndexChanged += new EventHandler (cmbChunkSelect_SelectedIndexChanged_1);
 
@@ -506,8 +517,28 @@ namespace MetaEditor.Controls
 
 		private void btnAdd_Click (object sender, System.EventArgs e)
 		{
-			list.Add(list[cmbChunkSelect.SelectedIndex]);
+			list.Add(Copy(list[cmbChunkSelect.SelectedIndex]));
 			cmbChunkSelect.Items.Add("Chunk # " + (list.Count - 1).ToString());
+		}
+
+		/// <summary>
+		/// A new chunk with the same field values. Nested lists are copied chunk by chunk, so no
+		/// edit of the copy reaches the chunk it came from.
+		/// </summary>
+		private static object Copy (object chunk)
+		{
+			object copy = Activator.CreateInstance (chunk.GetType ());
+			foreach (FieldInfo fin in chunk.GetType ().GetFields (BindingFlags.Instance | BindingFlags.Public)) {
+				object value = fin.GetValue (chunk);
+				if (fin.FieldType.IsGenericType && fin.FieldType.GetGenericTypeDefinition () == typeof (H3Reflexive<>)) {
+					IList nested = (IList) Activator.CreateInstance (fin.FieldType);
+					foreach (object item in (IList) value)
+						nested.Add (Copy (item));
+					value = nested;
+				}
+				fin.SetValue (copy, value);
+			}
+			return copy;
 		}
 	}
 }
