@@ -429,6 +429,12 @@ namespace MetaEditor
                         ((Controls.Bitmask)control).Reload(b.Flags, b.Options);
                     }
 
+                    else if (control.GetType() == typeof(Controls.StringID) && ((Controls.StringID)control).ReturnName() == field.Name)
+                    {
+                        StringID s = ((StringID)field.GetValue(tag));
+                        ((Controls.StringID)control).Reload(s.Index);
+                    }
+
                     else if (control.GetType() == typeof(Controls.Ident) && ((Controls.Ident)control).ReturnName() == field.Name)
                     {
                         TagReference t = ((TagReference)field.GetValue(tag));
@@ -557,6 +563,11 @@ namespace MetaEditor
                             b.value = ((Controls.Bitmask)control).ReturnValue();
                             field.SetValue(tag, b);
                         }
+                    }
+
+                    else if (control.GetType() == typeof(Controls.StringID) && ((Controls.StringID)control).ReturnName() == field.Name)
+                    {
+                        field.SetValue(tag, ((Controls.StringID)control).ReturnValue());
                     }
 
                     else if (control.GetType() == typeof(Controls.Ident) && ((Controls.Ident)control).ReturnName() == field.Name)

@@ -47,6 +47,7 @@ namespace MetaEditor.Tests
                 Assert.Same(name, editor.Input("Display_Name"));
                 Assert.Equal("Pistol", name.Text);
                 Assert.Equal("Single", editor.Input("Trigger_Mode").Text);
+                Assert.Equal("pistol_fire", editor.Input("Fire_Sound").Text);
 
                 editor.Choose(@"projectiles\rocket");
                 Assert.Null(Editor.Find(editor.View, "Display_Name"));
@@ -107,6 +108,7 @@ namespace MetaEditor.Tests
                 ((ComboBox)editor.Input("Team")).SelectedIndex = 1;
                 ((ComboBox)editor.Input("Impact")).SelectedIndex = 0;
                 ((ComboBox)editor.Input("Guidance")).SelectedIndex = 1;
+                ((ComboBox)editor.Input("Sound")).SelectedIndex = 1;
                 ((CheckBox)editor.Input("Collision").Controls[2]).Checked = true;
                 ((CheckBox)editor.Input("Effects").Controls[0]).Checked = false;
                 editor.Save();
@@ -119,7 +121,7 @@ namespace MetaEditor.Tests
                 Assert.Equal(Guidance.Heat, saved.Guidance);
                 Assert.Equal(7, saved.Collision.value);
                 Assert.Equal(8, saved.Effects.value);
-                Assert.Equal(2, saved.Sound.Index);
+                Assert.Equal(1, saved.Sound.Index);
             }
         }
 

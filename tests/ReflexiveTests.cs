@@ -23,6 +23,7 @@ namespace MetaEditor.Tests
                 Editor.ChooseChunk(barrels, 1);
                 Assert.Equal("lower", editor.Input("Name").Text);
                 Assert.Equal("4", editor.Input("Rounds_Per_Shot").Text);
+                Assert.Equal("none", editor.Input("Sound").Text);
 
                 Editor.Click(barrels, "btnExpandContract");
                 int expanded = barrels.Height;
@@ -52,11 +53,13 @@ namespace MetaEditor.Tests
                 Editor.ChooseChunk(editor.Reflexive("Barrels"), 1);
                 Editor.ChooseChunk(editor.Reflexive("Modes"), 0);
                 editor.Input("Spread").Text = "3.5";
+                ((ComboBox)editor.Input("Sound")).SelectedIndex = 2;
                 editor.Input("Burst").Text = "12";
                 editor.Save();
 
                 Weapon saved = (Weapon)editor.Reopen().Tags[0];
                 Assert.Equal(3.5f, saved.Barrels[1].Spread);
+                Assert.Equal(2, saved.Barrels[1].Sound.Index);
                 Assert.Equal(12, saved.Barrels[1].Modes[0].Burst);
                 Assert.Equal(0.5f, saved.Barrels[0].Spread);
                 Assert.Equal(3, saved.Barrels[0].Modes[1].Burst);

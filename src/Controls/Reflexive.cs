@@ -367,6 +367,10 @@ namespace MetaEditor.Controls
 						Halo3Map.Data.Bitmask value = (Halo3Map.Data.Bitmask)fin.GetValue(list[chunk]);
 						((Bitmask)subview).Reload(value.Flags, value.Options);
 					}
+					else if (subview.GetType() == typeof(StringID) && ((StringID)subview).ReturnName() == fin.Name) {
+						var value = (Halo3Map.Data.StringID)fin.GetValue(list[chunk]);
+						((StringID)subview).Reload(value.Index);
+					}
 					else if (subview.GetType() == typeof(Ident) && ((Ident)subview).ReturnName() == fin.Name) {
 						var value = (TagReference)fin.GetValue(list[chunk]);
 						((Ident)subview).Reload(value.Ident);
@@ -463,6 +467,9 @@ namespace MetaEditor.Controls
 							value.value = ((Bitmask)subview).ReturnValue();
 							fin.SetValue(list[chunk], value);
 						}
+					}
+					else if (subview.GetType() == typeof(StringID) && ((StringID)subview).ReturnName() == fin.Name) {
+						fin.SetValue(list[chunk], ((StringID)subview).ReturnValue());
 					}
 					else if (subview.GetType() == typeof(Ident) && ((Ident)subview).ReturnName() == fin.Name) {
 						fin.SetValue(list[chunk], ((Ident)subview).ReturnValue());

@@ -28,6 +28,7 @@ namespace Halo3Map.Plugins
         public float Rate_Of_Fire;
         public double Range;
         public Trigger Trigger_Mode;
+        public StringID Fire_Sound;
         public Bitmask8 Weapon_Flags = new Bitmask8("Two Handed", "Zoom", "Melee", "Silent");
         public H3Reflexive<Attachment> Attachments = new H3Reflexive<Attachment>();
         public H3Reflexive<Barrel> Barrels = new H3Reflexive<Barrel>();
@@ -44,6 +45,7 @@ namespace Halo3Map.Plugins
         public string Name = "";
         public float Spread;
         public short Rounds_Per_Shot;
+        public StringID Sound;
         public H3Reflexive<FiringMode> Modes = new H3Reflexive<FiringMode>();
     }
 
