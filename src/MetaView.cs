@@ -597,7 +597,9 @@ namespace MetaEditor
                 metaEditorPanel1.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
                 // Always written as JPEG, whatever extension the user types.
                 bmp.Save(o.FileName, ImageFormat.Jpeg);
+                bmp.Dispose();
             }
+            o.Dispose();
         }
     }
 }
