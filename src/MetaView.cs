@@ -403,19 +403,19 @@ namespace MetaEditor
 
                     else if (control.GetType() == typeof(Controls.String) && ((Controls.String)control).ReturnName() == field.Name)
                     {
-                        // One String control serves string, char and char[] fields, and its t
+                        // One String control serves string, char and char[] fields, and its type
                         // member selects which cast applies.
-                        if (((Controls.String)control).t == typeof(string))
+                        if (((Controls.String)control).type == typeof(string))
                         {
                             ((Controls.String)control).Reload((string)field.GetValue(tag));
                         }
 
-                        else if (((Controls.String)control).t == typeof(char))
+                        else if (((Controls.String)control).type == typeof(char))
                         {
                             ((Controls.String)control).Reload((char)field.GetValue(tag));
                         }
 
-                        else if (((Controls.String)control).t == typeof(char[]))
+                        else if (((Controls.String)control).type == typeof(char[]))
                         {
                             ((Controls.String)control).Reload((char[])field.GetValue(tag));
                         }
@@ -520,17 +520,17 @@ namespace MetaEditor
 
                     else if (control.GetType() == typeof(Controls.String) && ((Controls.String)control).ReturnName() == field.Name)
                     {
-                        if (((Controls.String)control).t == typeof(string))
+                        if (((Controls.String)control).type == typeof(string))
                         {
                             field.SetValue(tag, ((Controls.String)control).ReturnStringValue());
                         }
 
-                        else if (((Controls.String)control).t == typeof(char))
+                        else if (((Controls.String)control).type == typeof(char))
                         {
                             field.SetValue(tag, ((Controls.String)control).ReturnCharValue());
                         }
 
-                        else if (((Controls.String)control).t == typeof(char[]))
+                        else if (((Controls.String)control).type == typeof(char[]))
                         {
                             field.SetValue(tag, ((Controls.String)control).ReturnCharArrayValue());
                         }

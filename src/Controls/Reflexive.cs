@@ -352,14 +352,14 @@ namespace MetaEditor.Controls
 					}
 					else if (subview.GetType() == typeof(String) && ((String)subview).ReturnName() == fin.Name) {
 						// The String editor serves string, char and char[] fields, told apart by
-						// its t member.
-						if (((String)subview).t == typeof(string)) {
+						// its type member.
+						if (((String)subview).type == typeof(string)) {
 							((String)subview).Reload((string)fin.GetValue(list[chunk]));
 						}
-						else if (((String)subview).t == typeof(char)) {
+						else if (((String)subview).type == typeof(char)) {
 							((String)subview).Reload((char)fin.GetValue(list[chunk]));
 						}
-						else if (((String)subview).t == typeof(char[])) {
+						else if (((String)subview).type == typeof(char[])) {
 							((String)subview).Reload((char[])fin.GetValue(list[chunk]));
 						}
 					}
@@ -438,13 +438,13 @@ namespace MetaEditor.Controls
 						}
 					}
 					else if (subview.GetType() == typeof(String) && ((String)subview).ReturnName() == fin.Name) {
-						if (((String)subview).t == typeof(string)) {
+						if (((String)subview).type == typeof(string)) {
 							fin.SetValue(list[chunk], ((String)subview).ReturnStringValue());
 						}
-						else if (((String)subview).t == typeof(char)) {
+						else if (((String)subview).type == typeof(char)) {
 							fin.SetValue(list[chunk], ((String)subview).ReturnCharValue());
 						}
-						else if (((String)subview).t == typeof(char[])) {
+						else if (((String)subview).type == typeof(char[])) {
 							fin.SetValue(list[chunk], ((String)subview).ReturnCharArrayValue());
 						}
 					}

@@ -4,11 +4,11 @@ using System.Windows.Forms;
 namespace MetaEditor.Controls
 {
 	/// <summary>
-	/// Edits a string, a char or a char[] in a text box. t is the type of the value it was given.
+	/// Edits a string, a char or a char[] in a text box. type is the type of the value it was given.
 	/// </summary>
 	public class String : Field
 	{
-		public Type t;
+		public Type type;
 		private TextBox box = new TextBox ();
 
 		public String (string value, string name) : this (typeof (string), value, name)
@@ -26,7 +26,7 @@ namespace MetaEditor.Controls
 
 		private String (Type type, string text, string name) : base (name)
 		{
-			t = type;
+			this.type = type;
 			box.Text = text;
 			AddInput (box);
 		}
