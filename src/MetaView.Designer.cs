@@ -124,7 +124,7 @@ namespace MetaEditor
             this.btnSave.Size = new System.Drawing.Size(54, 21);
             this.btnSave.TabIndex = 4;
             this.btnSave.Text = "Save";
-            this.btnSave.Click += new System.EventHandler(this.btnSave_Click_1);
+            this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
             // 
             // contextMenuStrip1
             // 

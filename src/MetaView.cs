@@ -455,7 +455,7 @@ namespace MetaEditor
         /// Save has to run first so the edited values are in the tag's fields before Write
         /// serializes them. If Write throws, the success message is not shown.
         /// </summary>
-        private void btnSave_Click_1(object sender, EventArgs e)
+        private void btnSave_Click(object sender, EventArgs e)
         {
             if (tag == null)
                 return;

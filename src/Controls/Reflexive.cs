@@ -58,7 +58,7 @@ namespace MetaEditor.Controls
 			btnExpandContract.Size = new System.Drawing.Size (32, 23);
 			btnExpandContract.TabIndex = 3;
 			btnExpandContract.Text = "+";
-			btnExpandContract.Click += new EventHandler (btnExpandContract_Click_1);
+			btnExpandContract.Click += new EventHandler (btnExpandContract_Click);
 
 			btnAdd.AccessibleRole = AccessibleRole.PushButton;
 			btnAdd.Location = new System.Drawing.Point (41, 6);
@@ -76,7 +76,7 @@ namespace MetaEditor.Controls
 			cmbChunkSelect.Name = "cmbChunkSelect";
 			cmbChunkSelect.Size = new System.Drawing.Size (196, 21);
 			cmbChunkSelect.TabIndex = 2;
-			cmbChunkSelect.SelectedIndexChanged += new EventHandler (cmbChunkSelect_SelectedIndexChanged_1);
+			cmbChunkSelect.SelectedIndexChanged += new EventHandler (cmbChunkSelect_SelectedIndexChanged);
 
 			label1.AutoSize = true;
 			label1.Location = new System.Drawing.Point (295, 12);
@@ -156,7 +156,7 @@ namespace MetaEditor.Controls
 			}
 		}
 
-		private void cmbChunkSelect_SelectedIndexChanged_1 (object sender, System.EventArgs e)
+		private void cmbChunkSelect_SelectedIndexChanged (object sender, System.EventArgs e)
 		{
 			// The first selection builds one editor per field. Later selections only push new
 			// values into the existing editors. This relies on every element of the list having
@@ -486,7 +486,7 @@ namespace MetaEditor.Controls
 		/// editor shows. Collapsing uses a fixed 41. The parents are then resized to fit this
 		/// panel's new height.
 		/// </summary>
-		private void btnExpandContract_Click_1 (object sender, System.EventArgs e)
+		private void btnExpandContract_Click (object sender, System.EventArgs e)
 		{
 			if (btnExpandContract.Text == "+") {
 				btnExpandContract.Text = "-";
