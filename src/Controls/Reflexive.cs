@@ -285,7 +285,7 @@ namespace MetaEditor.Controls
 				// Only fields whose generic definition is exactly H3Reflexive<> become nested
 				// panels. Each nested panel gets its own list and the same map.
 				if (fin.FieldType.IsGenericType && fin.FieldType.GetGenericTypeDefinition () == typeof (H3Reflexive<>)) {
-					// Act in a perverse and ironic way to not tie ourself ourself to a generic type so we can have 'list' be used for any chunk
+					// Read as IList so that 'list' is not tied to one generic type and serves any chunk.
 					IList value = (IList) fin.GetValue(list[chunk]);
 					Reflexive newControl = new Reflexive (value, fin.Name.Replace('_', ' '), map);
 					AddFieldControl(newControl);
