@@ -525,7 +525,7 @@ namespace MetaEditor.Controls
 		private void btnAdd_Click (object sender, System.EventArgs e)
 		{
 			list.Add(Copy(list[cmbChunkSelect.SelectedIndex]));
-			cmbChunkSelect.Items.Add("Chunk # " + (list.Count - 1).ToString());
+			cmbChunkSelect.Items.Add("Chunk # " + (list.Count - 1));
 		}
 
 		/// <summary>
